@@ -8,6 +8,7 @@ using System.IO;
 using Microsoft.Win32;
 using System.Net;
 using System.Threading;
+using Programs = reg_wspulne.Programy.ListaProgramow;
 
 namespace About
 {
@@ -90,6 +91,17 @@ namespace About
 
             cBPowiadamiajNastepnymRazem.Checked = checkAutoUpdate;
 
+        }
+
+        /// <summary>
+        /// Otwiera okno aktualizacji programu z tekstami z pliku językowego languageFile.
+        /// </summary>
+        public static DialogResult ShowUpdate(string languageFile, Programs program, string wersja, bool checkAutoUpdate)
+        {
+            using (FrmUpdate frm = new FrmUpdate(new Lang(languageFile), program, wersja, checkAutoUpdate))
+            {
+                return frm.ShowDialog();
+            }
         }
 
 
