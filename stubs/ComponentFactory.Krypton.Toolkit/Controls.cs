@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace ComponentFactory.Krypton.Toolkit
 {
-    public enum LabelStyle { NormalPanel, NormalControl, TitlePanel, TitleControl, BoldPanel, BoldControl }
+    public enum LabelStyle { NormalPanel, NormalControl, TitlePanel, TitleControl, BoldPanel, BoldControl, AlternateControl, SuperTip, ToolTip }
 
     public enum HeaderStyle { Primary, Secondary, DockActive, DockInactive, Form, Calendar, Custom1, Custom2 }
 
@@ -73,6 +73,8 @@ namespace ComponentFactory.Krypton.Toolkit
 
     public class KryptonPanel : Panel, ISupportInitialize
     {
+        public PaletteBackStyle PanelBackStyle { get; set; }
+
         public void BeginInit() { }
 
         public void EndInit() { }
@@ -111,6 +113,8 @@ namespace ComponentFactory.Krypton.Toolkit
         public LabelStyle LabelStyle { get; set; }
 
         public ContentValues Values { get; private set; }
+
+        public PaletteStateCommon StateCommon { get; } = new PaletteStateCommon();
     }
 
     public class KryptonButton : Button
@@ -119,6 +123,25 @@ namespace ComponentFactory.Krypton.Toolkit
         {
             Values = new ContentValues(this);
         }
+
+        public ContentValues Values { get; private set; }
+
+        public PaletteStateCommon StateCommon { get; } = new PaletteStateCommon();
+    }
+
+    public class KryptonTextBox : TextBox
+    {
+        public InputControlStyle InputControlStyle { get; set; }
+    }
+
+    public class KryptonRadioButton : RadioButton
+    {
+        public KryptonRadioButton()
+        {
+            Values = new ContentValues(this);
+        }
+
+        public LabelStyle LabelStyle { get; set; }
 
         public ContentValues Values { get; private set; }
     }
@@ -134,6 +157,39 @@ namespace ComponentFactory.Krypton.Toolkit
         public LabelStyle LabelStyle { get; set; }
 
         public ContentValues Values { get; private set; }
+    }
+
+    /// <summary>The task dialog window; its buttons are Krypton buttons.</summary>
+    public class VisualTaskDialog : KryptonForm
+    {
+        public class MessageButton : KryptonButton
+        {
+            public bool IgnoreAltF4 { get; set; }
+        }
+    }
+
+    /// <summary>Task dialog shown as a plain message box: instruction, content and footer text.</summary>
+    public class KryptonTaskDialog : Component
+    {
+        public string WindowTitle { get; set; }
+
+        public string MainInstruction { get; set; }
+
+        public string Content { get; set; }
+
+        public MessageBoxIcon Icon { get; set; }
+
+        public string FooterHyperlink { get; set; }
+
+        public MessageBoxIcon FooterIcon { get; set; }
+
+        /// <summary>A message box has no footer link, so this is never raised.</summary>
+        public event System.EventHandler FooterHyperlinkClicked;
+
+        public DialogResult ShowDialog(IWin32Window owner)
+        {
+            return MessageBox.Show(owner, MainInstruction + "\n\n" + Content + "\n\n" + FooterHyperlink, WindowTitle, MessageBoxButtons.OK, Icon);
+        }
     }
 
     public static class KryptonMessageBox

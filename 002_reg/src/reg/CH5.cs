@@ -2,7 +2,7 @@
 
 using reg.FunkcjeWewnetrzne;
 using reg_wspulne;
-using reg_wspulne.Programy;
+using static reg_wspulne.Programy;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -321,7 +321,7 @@ namespace reg
                 Invoke(delChrusor, Cursors.Default);
             }
         }
-        private bool SprawdzPoprawnoscKodu(ref string nowyAK)
+        internal static bool SprawdzPoprawnoscKodu(Form Owner, ref string nowyAK)
         {
             int nrPolaczenia = 0;
             string programUID = "";
@@ -683,7 +683,7 @@ namespace reg
                     wyslijMail = s2[2] == "Mail:YES";
                 }
 
-                if (poprawnaOdpowiedz && SprawdzPoprawnoscKodu(ref nowyAK))
+                if (poprawnaOdpowiedz && SprawdzPoprawnoscKodu(Owner, ref nowyAK))
                 {
                     ((frmRejestruj) Owner).NrPublicznyDostepu++;
                     ((frmRejestruj) Owner).KlasaRejestracji.AK = nowyAK;
@@ -699,7 +699,7 @@ namespace reg
                     }
                     else
                     {
-                        ZapiszDoRejestruPoAktywacji(true);
+                        ZapiszDoRejestruPoAktywacji(Owner, true);
                     }
 
                     ((frmRejestruj) Owner).NrPublicznyDostepu++;
@@ -960,7 +960,7 @@ namespace reg
             }
         }
 
-        private void ZapiszDoRejestruPoAktywacji(bool wyslano)
+        internal static void ZapiszDoRejestruPoAktywacji(Form Owner, bool wyslano)
         {
             try
             {

@@ -1,4 +1,4 @@
-using reg_wspulne.Programy;
+using static reg_wspulne.Programy;
 using reg.FunkcjeWewnetrzne;
 using System;
 using System.ComponentModel;

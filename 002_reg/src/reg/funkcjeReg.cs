@@ -262,7 +262,7 @@ namespace reg
                         }
 
                         hklm.SetValue("RegisterFor", ciag_B, RegistryValueKind.Binary);
-                        hklm.SetValue("RegisterForCRC", strzeszenieszyfr, RegistryValueKind.String);
+                        hklm.SetValue("RegisterForCRC", strzeszenieszyfr.ToString(), RegistryValueKind.String);
                         hklm.SetValue("IDBit", 64);
 
                         hklm.Flush();
