@@ -23,6 +23,7 @@ namespace PATLite.View
       // Bindings inside the grid resolve against the TestDescription object itself, not its view
       // model.
       testDescriptionGrid.DataContext = _appViewModel.TestDescriptionViewModel.TestDescription;
+      ReloadLanguageResources(GeneralSettings.Default.AplicationLanguage);
     }
 
     public void ReloadLanguageResources(string languageString)

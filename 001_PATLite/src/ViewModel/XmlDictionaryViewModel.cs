@@ -20,12 +20,13 @@ namespace PATLite.ViewModel
 
         internal XmlDictionaryViewModel(string fileName)
         {
-            // If deserialising returns null, a new empty dictionary is created and saved straight
-            // away.
-            Dictionary = DataDictionary.Deserialize(fileName);
+            // If the file is missing or deserialising returns null, a new empty dictionary is
+            // created and saved straight away under fileName.
+            Dictionary = File.Exists(fileName) ? DataDictionary.Deserialize(fileName) : null;
             if (Dictionary == null)
             {
                 Dictionary = new DataDictionary();
+                Dictionary.FileName = fileName;
                 Dictionary.Save();
             }
         }

@@ -1,6 +1,6 @@
 using System;
 using System.ComponentModel;
-using static PATLite.Model.Helpers.EvaluationHandler;
+using static PATLite.Model.PrintDocument.EvaluationHandler;
 
 namespace PATLite.Model.PrintDocument
 {
@@ -38,7 +38,7 @@ namespace PATLite.Model.PrintDocument
                 // The new value takes the limit's unit before evaluation, so both sides are
                 // compared in one unit. The unit follows whichever entity was not replaced.
                 _valueNumericEntity.Unit = _limitNumericEntity.Unit;
-                ResultSymbol = Helpers.EvaluationHandler.Evaluate(_valueNumericEntity, _limitNumericEntity);
+                ResultSymbol = EvaluationHandler.Evaluate(_valueNumericEntity, _limitNumericEntity);
                 // Listeners are raised after ResultSymbol is updated, so they see the new result.
                 TriggerEvaluationEventHandler?.Invoke(this, EventArgs.Empty);
                 RaisePropertyChanged("ValueNumericEntity");
@@ -55,7 +55,7 @@ namespace PATLite.Model.PrintDocument
             {
                 _limitNumericEntity = value;
                 _limitNumericEntity.Unit = _valueNumericEntity.Unit;
-                ResultSymbol = Helpers.EvaluationHandler.Evaluate(_valueNumericEntity, _limitNumericEntity);
+                ResultSymbol = EvaluationHandler.Evaluate(_valueNumericEntity, _limitNumericEntity);
                 TriggerEvaluationEventHandler?.Invoke(this, EventArgs.Empty);
                 RaisePropertyChanged("LimitNumericEntity");
             }
@@ -67,7 +67,7 @@ namespace PATLite.Model.PrintDocument
         /// </summary>
         public void ExternalEvaluate()
         {
-            ResultSymbol = Helpers.EvaluationHandler.Evaluate(_valueNumericEntity, _limitNumericEntity);
+            ResultSymbol = EvaluationHandler.Evaluate(_valueNumericEntity, _limitNumericEntity);
         }
 
 

@@ -1,5 +1,5 @@
 using System.ComponentModel;
-using PATLite.Model.PrintDocument.EvaluationHandler;
+using static PATLite.Model.PrintDocument.EvaluationHandler;
 
 namespace PATLite.Model.ResultsHandlers
 {

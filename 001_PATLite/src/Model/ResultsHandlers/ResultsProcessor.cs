@@ -6,7 +6,6 @@ using System.Linq;
 using System.Data;
 
 using PATLite.Resources.ExternalHandlers;
-using PATLite.Model.CommunicationHandlers;
 using PATLite.Model.DictionaryHandlers;
 namespace PATLite.Model.ResultsHandlers
 {
@@ -630,7 +629,7 @@ namespace PATLite.Model.ResultsHandlers
                                 _badaniePole = "N7";
                                 break;
                             case "10000000": //POM_Norma 8
-                                _badaniePole = "N7";
+                                _badaniePole = "N8";
                                 break;
                             case "10010000": //POM_Norma 9
                                 _badaniePole = "N9";

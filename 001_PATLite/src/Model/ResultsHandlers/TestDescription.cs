@@ -122,8 +122,8 @@ namespace PATLite.Model.ResultsHandlers
             String result = string.Empty;
             foreach (var records in _examinedRecords)
             {
-                // Any status other than Pass is written as "False".
-                var pass = (records.Evaluation == TestStatus.Pass) ? "True" : "False";
+                // Any status other than Positive is written as "False".
+                var pass = (records.Evaluation == PrintDocument.EvaluationHandler.ResultTypes.Positive) ? "True" : "False";
                 var temp = records.Description
                            + Convert.ToChar(2)
                            + pass
@@ -137,7 +137,7 @@ namespace PATLite.Model.ResultsHandlers
         /// <summary>
         /// Drops the last record. Does nothing when the list is null or empty.
         /// </summary>
-        public void AddEmptyExaminedRecord()
+        public void RemoveLastExaminedRecord()
         {
             if (_examinedRecords != null && _examinedRecords.Count > 0)
             {
@@ -149,7 +149,7 @@ namespace PATLite.Model.ResultsHandlers
         /// Appends one blank record, but only while fewer than ten exist, so the list never grows
         /// past ten here.
         /// </summary>
-        public void RemoveLastExaminedRecord()
+        public void AddEmptyExaminedRecord()
         {
             if (_examinedRecords != null && _examinedRecords.Count < 10)
             {

@@ -1,5 +1,6 @@
 using System.Windows.Controls;
 using PATLite.Model;
+using DictionaryHandlers = PATLite.Model.DictionaryHandlers;
 
 namespace PATLite.View.Controls
 {

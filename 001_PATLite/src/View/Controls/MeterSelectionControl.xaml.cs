@@ -1,5 +1,6 @@
 using System.Windows.Controls;
 using PATLite.Model;
+using DictionaryHandlers = PATLite.Model.DictionaryHandlers;
 using System.Linq;
 
 namespace PATLite.View.Controls
