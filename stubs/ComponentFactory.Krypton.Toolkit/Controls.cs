@@ -1,6 +1,6 @@
 // Stand-in for the Krypton Toolkit (ComponentFactory.Krypton.Toolkit), which NuGet does not serve:
 // each control is a plain subclass of the WinForms control it stands for, with only the members
-// that the project's files use. No palettes or custom drawing.
+// that the project's files use. No custom drawing: the palette (Palette.cs) answers the system colours.
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
