@@ -19,10 +19,11 @@ namespace PATLite.View
   {
     private AppViewModel _appViewModel;
     /// <summary>
-    /// True: the page loads the temp file on Loaded. False: it loads the last saved file, but only
-    /// into an empty table. Cleared after a file is loaded by hand.
+    /// True: the page loads the temp file on its first Loaded. False: it loads the last saved file,
+    /// but only into an empty table. Cleared after a file is loaded by hand.
     /// </summary>
     private bool _isNewResult;
+    private bool _isTempFileLoaded;
 
     public BrowseResultsPage(AppViewModel appViewModel, bool isNewResult)
     {
@@ -61,15 +62,17 @@ namespace PATLite.View
 
         if (this._isNewResult)
         {
-          // For a new result, the temp file replaces the table even if it already has rows.
+          // For a new result, the temp file replaces the table even if it already has rows, once:
+          // when the page shows again, rows added since stay.
           string filePath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\PATResultsTemp.xml";
-          if (File.Exists(filePath))
+          if (!_isTempFileLoaded && File.Exists(filePath))
           {
             XmlDocument xmlDocument = new XmlDocument();
             // With no resolver, external DTDs and entities named in the file are not fetched.
             xmlDocument.XmlResolver = null;
             xmlDocument.Load(filePath);
             _appViewModel.BrowseResultsViewModel.BrowseResults.Table = resultProcessor.GetTableFromXml(xmlDocument);
+            _isTempFileLoaded = true;
           }
         }
         else

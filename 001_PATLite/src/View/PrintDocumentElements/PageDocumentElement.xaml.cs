@@ -457,8 +457,8 @@ namespace PATLite.View.PrintDocumentElements
 
         /// <summary>
         /// Needs _cycleDocumentElement, _nextDateDocumentElement and
-        /// _measurementDateDocumentElement to exist. The date is parsed with the invariant culture
-        /// but written with the current culture's short date format. If the date does not parse,
+        /// _measurementDateDocumentElement to exist. The date is parsed and written with the current
+        /// culture, as it is stored. If the date does not parse,
         /// the stored value is restored and the next date stays as it was.
         /// </summary>
         private void RecalculateNextControlDate()
@@ -470,7 +470,7 @@ namespace PATLite.View.PrintDocumentElements
             {
                 _cycleDocumentElement.Value = "12";
             }
-            if (!DateTime.TryParse(_measurementDateDocumentElement.Value, CultureInfo.InvariantCulture, DateTimeStyles.None, out dateTimeResult))
+            if (!DateTime.TryParse(_measurementDateDocumentElement.Value, CultureInfo.CurrentCulture, DateTimeStyles.None, out dateTimeResult))
             {
                 _measurementDateDocumentElement.Value = TryGetDataRowValue("POM_DataPomiaru");
 
