@@ -53,8 +53,8 @@ namespace About
                     System.Net.HttpWebRequest request = (HttpWebRequest)System.Net.WebRequest.Create(link);
                     request.Proxy = System.Net.WebRequest.DefaultWebProxy;
                     request.Timeout = 5000;
-                    System.Net.WebResponse response = request.GetResponse();
-                    StreamReader stream = new StreamReader(response.GetResponseStream(), System.Text.Encoding.UTF8);
+                    using System.Net.WebResponse response = request.GetResponse();
+                    using StreamReader stream = new StreamReader(response.GetResponseStream(), System.Text.Encoding.UTF8);
                     StringBuilder sb = new StringBuilder();
                     while (!stream.EndOfStream)
                     {
@@ -141,8 +141,12 @@ namespace About
 
         public static string SprawdzNajnowszaWersje(Programs program, string lang)
         {
-            ValidateLangForProgram(lang, program);
+            string lan = ValidateLangForProgram(lang, program);
             string grupalang = "http://www.vendor.example/download.php?grupa=" + program.ToString();
+            if (!string.IsNullOrEmpty(lan))
+            {
+                grupalang = grupalang + "_" + lan;
+            }
             grupalang += "&version=true";
             string data = GetFromNet(grupalang);
 
@@ -282,7 +286,7 @@ namespace About
                 object updateOffPernamentTmp;
                 if (dane == null)
                 {
-                    SOFTWARE.CreateSubKey(@"SOFTWARE\JalvoRio\UpdateAutoCheck\", RegistryKeyPermissionCheck.ReadWriteSubTree);
+                    SOFTWARE.CreateSubKey(@"SOFTWARE\JalvoRio\UpdateAutoCheck\", RegistryKeyPermissionCheck.ReadWriteSubTree).Close();
                     dane = SOFTWARE.OpenSubKey(@"SOFTWARE\JalvoRio\UpdateAutoCheck\");
                 }
 

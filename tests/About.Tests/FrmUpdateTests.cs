@@ -20,6 +20,8 @@ namespace About.Tests
             Directory.CreateDirectory(DataFolder);
             File.WriteAllText(Path.Combine(DataFolder, "PATLite.version"), "2.5.1\n");
             File.WriteAllText(Path.Combine(DataFolder, "PATLite_EN.opis"), "<html><body>New meters</body></html>");
+            File.WriteAllText(Path.Combine(DataFolder, "Foton2.version"), "3.0.0\n");
+            File.WriteAllText(Path.Combine(DataFolder, "Foton2_EN.version"), "3.1.0\n");
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             string port = ((IPEndPoint)probe.LocalEndpoint).Port.ToString();
@@ -77,8 +79,9 @@ namespace About.Tests
         }
 
         [Fact]
-        public void No_data_for_the_program_gives_no_newest_version()
+        public void The_newest_version_for_the_language_comes_first_and_no_data_gives_none()
         {
+            Assert.Equal("3.1.0", FrmUpdate.SprawdzNajnowszaWersje(Programs.Foton2, "EN"));
             Assert.Null(FrmUpdate.SprawdzNajnowszaWersje(Programs.TelbetorPAT, "EN"));
         }
 

@@ -75,6 +75,23 @@ namespace PATLite.Tests
         }
 
         [Fact]
+        public void Memory_images_are_refused_on_a_checksum_mismatch_and_norm_8_is_kept()
+        {
+            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MeterImages");
+            string image = File.ReadAllText(Path.Combine(folder, "ObrazPamieci.txt"), System.Text.Encoding.GetEncoding(28591));
+            string power = File.ReadAllText(Path.Combine(folder, "ObrazPamieciMOC.txt"), System.Text.Encoding.GetEncoding(28591));
+            // The first record's norm nibble becomes 8; its checksum rises by the 7 that '8' adds over '1'.
+            string norm8 = image.Replace(";0001018000001000", ";0001018000008000").Replace("0001$AB", "0001$B2");
+            ResultsProcessor processor = new ResultsProcessor();
+            Assert.Equal(4, processor.Parse(norm8, power));
+            Assert.Equal("Norm 8", processor.GetTableFromXml(processor.CreateXmlDocFromSavedMeterData()).Rows[0]["POM_Norma"]);
+
+            // A value or a power value changed in transfer no longer matches its row's checksum.
+            Assert.Equal(-1, new ResultsProcessor().Parse(image.Replace("0.08", "0.09"), power));
+            Assert.Equal(-1, new ResultsProcessor().Parse(image, power.Replace("0.65kW", "0.66kW")));
+        }
+
+        [Fact]
         public void Chosen_rows_saved_with_their_protocol_details_load_back()
         {
             DataTable table = new ResultsProcessor().GetEmptyTable();

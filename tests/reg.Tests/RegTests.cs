@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using reg.FunkcjeWewnetrzne;
 using reg_wspulne;
@@ -40,6 +42,38 @@ namespace reg.Tests
             Assert.Contains("Wizard step: CH2", wyjscie);
             Assert.Contains("Serial ABCDEFGHJKLMNPQRSTUVWXYZ12345678 refused (Next stays disabled)", wyjscie);
             Assert.Contains("After the wizard: not registered (demo)", wyjscie);
+        }
+
+        /// <summary>
+        /// Types the characters into the box as keystrokes reach it: KeyPress, with the step's handlers.
+        /// </summary>
+        private static void Wpisz(TextBox pole, string znaki)
+        {
+            MethodInfo onKeyPress = typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (char znak in znaki)
+            {
+                onKeyPress.Invoke(pole, new object[] { new KeyPressEventArgs(znak) });
+            }
+        }
+
+        [Fact]
+        public void A_key_typed_with_the_caret_on_the_trailing_dash_is_appended_in_CH2_and_CH8()
+        {
+            ObiektRejestracji.KatalogRoboczy = AppDomain.CurrentDomain.BaseDirectory;
+            ObiektRejestracji.Jezyk = "EN";
+            using (frmRejestruj kreator = new frmRejestruj())
+            {
+                foreach (UserControl krok in new UserControl[] { new CH2(kreator), new CH8(kreator) })
+                {
+                    kreator.ShowControl(krok);
+                    TextBox pole = (TextBox)krok.Controls.Find("textBox1", true)[0];
+                    Wpisz(pole, "ABCD");
+                    Assert.Equal("ABCD-", pole.Text);
+                    pole.Select(4, 0);
+                    Wpisz(pole, "EF");
+                    Assert.Equal("ABCD-EF", pole.Text);
+                }
+            }
         }
 
         [Fact]

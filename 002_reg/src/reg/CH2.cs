@@ -62,6 +62,8 @@ namespace reg
 
         private void CH2_PoczatkoweUstawienia()
         {
+            // The remembered previous key goes back first, where the key's check reads it.
+            textBox2.Text = CH2.WpisanyKluczUpdate;
             // The remembered key goes through the paste path so that it is regrouped and its
             // TextChanged check runs.
             textBox1_OnPast(textBox1, CH2.WpisanyKlucz);
@@ -497,6 +499,7 @@ namespace reg
                         return;
                     }
                     int ind = tb.SelectionStart;
+                    string przed = tb.Text;
                     if (e.KeyCode == Keys.Back)
                     {
                         if (tb.SelectionLength > 0)
@@ -520,9 +523,9 @@ namespace reg
                                 tb.Select(ind - 1, 0);
                             }
                         }
-                        // After any Backspace, the analysed key and the icons are cleared, because
-                        // the key has changed.
-                        ZerujSycko();
+                        // After a Backspace that changed the key, the analysed key and the icons
+                        // are cleared.
+                        if (tb.Text != przed) ZerujSycko();
                         e.SuppressKeyPress = true;
                         e.Handled = true;
                     }
@@ -559,6 +562,9 @@ namespace reg
                 TextBox tb = (TextBox)sender;
 
                 int ind = tb.SelectionStart;
+                // A caret on the trailing dash stands at the end of the key, where the character
+                // is appended.
+                if (ind == tb.Text.Length - 1 && tb.Text[ind] == '-') ind++;
 
                 if (ind < tb.Text.Length)
                 {
@@ -841,6 +847,9 @@ namespace reg
                 ComponentFactory.Krypton.Toolkit.KryptonTextBox tb = (ComponentFactory.Krypton.Toolkit.KryptonTextBox)sender;
 
                 int ind = tb.SelectionStart;
+                // A caret on the trailing dash stands at the end of the key, where the character
+                // is appended.
+                if (ind == tb.Text.Length - 1 && tb.Text[ind] == '-') ind++;
 
                 if (ind < tb.Text.Length)
                 {

@@ -506,14 +506,15 @@ namespace reg
 
         void SprawdzPoprawnoscKodu(bool onlyUpDate)
         {
-            // An empty field clears both markers and lets Next follow the list alone. This is the
-            // state reached right after a code is moved into the list.
+            // An empty field clears both markers, disables Add and lets Next follow the list alone.
+            // This is the state reached right after a code is moved into the list.
             if (textBox1.Text.Length == 0)
             {
                 errorProviderOk.SetError(kryptonGroup2, "");
                 errorProvider.SetError(kryptonGroup2, "");
                 toolTip1.GetToolTip(kryptonGroup2);
                 toolTip1.Hide(kryptonGroup2);
+                ribbonButton1.Enabled = false;
                 ribbonButtonNext.Enabled = listBox1.Items.Count > 0;
             }
             else
@@ -688,6 +689,12 @@ namespace reg
             {
                 TextBox tb = (TextBox)sender;
                 int poz = tb.SelectionStart;
+                // A caret on the trailing dash stands at the end of the code, where the character
+                // is appended.
+                if (poz == tb.Text.Length - 1 && tb.Text[poz] == '-')
+                {
+                    poz++;
+                }
 
                 // Typing inside the text overwrites the character at the caret instead of
                 // inserting, skipping a dash under the caret. The caret then jumps over a

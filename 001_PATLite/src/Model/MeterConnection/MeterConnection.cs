@@ -304,6 +304,12 @@ namespace PATLite.Model.MeterConnection
                     _meter.ManualSearch(port);
                 }
             }
+            else
+            {
+                // No plug-in goes by the chosen name, so nothing searches: the page is ready again.
+                SetAbortButtonOff();
+                SwitchToInterfaceReadyMode();
+            }
 
 
         }

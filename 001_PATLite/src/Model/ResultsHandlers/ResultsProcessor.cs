@@ -118,6 +118,11 @@ namespace PATLite.Model.ResultsHandlers
                             // end. On invalid hex, TryParse leaves the value 0.
                             Byte.TryParse(tempP, NumberStyles.HexNumber, null, out sumaXORR);
                             sumR += Convert.ToByte('$');
+                            if (sumR != sumaXORR)
+                            {
+                                Logger.LogError("PARSER:Błędna suma kontrolna danych!");
+                                return -1;
+                            }
                             // Power fields are consumed from indexP up to and including the next
                             // field with '$'. This pairs the k-th regular row with the k-th power
                             // row. Example: power "P1;P2$0C;P3$0D" gives [P1,P2] for the first
@@ -148,6 +153,11 @@ namespace PATLite.Model.ResultsHandlers
 
                                     Byte.TryParse(tempP, NumberStyles.HexNumber, null, out sumaXORP);
                                     sumP += Convert.ToByte('$');
+                                    if (sumP != sumaXORP)
+                                    {
+                                        Logger.LogError("PARSER:Błędna suma kontrolna danych mocy!");
+                                        return -1;
+                                    }
                                     break;
                                 }
                             }
@@ -433,7 +443,7 @@ namespace PATLite.Model.ResultsHandlers
                 Version ver = new Version(1, 0, 0, 0);
                 // A missing node or attribute throws before the assignment and leaves
                 // CurrentXmlVersion as it was.
-                Version.TryParse(xmlFileInformation.Attributes["version"].Value, out ver);
+                if (Version.TryParse(xmlFileInformation.Attributes["version"].Value, out Version parsed)) ver = parsed;
                 CurrentXmlVersion = ver;
 
             }

@@ -142,8 +142,8 @@ namespace PATLite.Resources.ExternalHandlers
                     .Replace(">", null)
                     .Replace("%", null)
                     .Replace('Ω', 'Ω')
-                    .Replace(".", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.CurrencyDecimalSeparator)
-                    .Replace(",", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.CurrencyDecimalSeparator);
+                    .Replace(".", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator)
+                    .Replace(",", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
         }
 
         public static bool TryParse(string valueString, out decimal value, out EnumUnit unit, out EnumPrefix prefix)

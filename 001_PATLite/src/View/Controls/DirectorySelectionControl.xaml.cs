@@ -39,7 +39,7 @@ namespace PATLite.View.Controls
 
         private void OnBrowseButtonClick(object sender, RoutedEventArgs e)
         {
-            FolderBrowserDialog folderToDownload = new FolderBrowserDialog();
+            using FolderBrowserDialog folderToDownload = new FolderBrowserDialog();
 
             // Only an existing folder is preselected; otherwise the dialog opens at its default
             // location.

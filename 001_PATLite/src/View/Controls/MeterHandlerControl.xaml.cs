@@ -87,15 +87,15 @@ namespace PATLite.View.Controls
                 // Errors are logged and swallowed so a failed start or abort does not close the
                 // window.
                 _meterHandlerViewModel.MeterHandler.StartOrAbortSearch();
+
+                // Raised after every click whose call did not throw, also when it aborted a
+                // search, so subscribers cannot tell a start from an abort.
+                if (ReadingStartedEventHandler != null) { ReadingStartedEventHandler(this, EventArgs.Empty); }
             }
             catch (Exception exception)
             {
                 Logger.LogError(exception);
             }
-
-            // Raised after every click, even when the call threw or aborted a search, so
-            // subscribers cannot tell a start from an abort.
-            if (ReadingStartedEventHandler != null) { ReadingStartedEventHandler(this, EventArgs.Empty); }
         }
     }
 }

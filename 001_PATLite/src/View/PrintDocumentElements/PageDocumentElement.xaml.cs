@@ -222,6 +222,7 @@ namespace PATLite.View.PrintDocumentElements
             lInnerElement = new TextValueDocumentElement(App.LanguageResources.ReadString("PrintDocumentPreview", "ClientPerson", ""), TryGetDataRowValue("POM_NawaKlienta"));
             rInnerElement = new TextDocumentElement(App.LanguageResources.ReadString("PrintDocumentPreview", "VisualResults", ""), 12, FontWeights.Bold, true);
 
+            content.Children.Add(lInnerElement);
             // This heading is hidden further down when no visual checks exist. Hidden keeps its
             // space in the layout.
             content.Children.Add(rInnerElement);
@@ -441,8 +442,9 @@ namespace PATLite.View.PrintDocumentElements
 
             content.Children.Add(lInnerElement);
 
-            // The initial verdict is computed last, once every section it reads has been built.
-            RefreshPageEvaluation(this, EventArgs.Empty);
+            // The initial verdicts, the visual summary's and then the page's, are computed last, once
+            // every section they read has been built.
+            RefreshVisualResultsEvaluation(this, EventArgs.Empty);
 
             // Shows the translucent DEMO watermark over the page in demo mode.
             if (App.IsDemo)
@@ -468,6 +470,7 @@ namespace PATLite.View.PrintDocumentElements
 
             if (!int.TryParse(_cycleDocumentElement.Value, out cycle))
             {
+                cycle = 12;
                 _cycleDocumentElement.Value = "12";
             }
             if (!DateTime.TryParse(_measurementDateDocumentElement.Value, CultureInfo.CurrentCulture, DateTimeStyles.None, out dateTimeResult))
