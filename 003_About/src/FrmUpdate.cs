@@ -55,7 +55,6 @@ namespace About
                     request.Timeout = 5000;
                     using System.Net.WebResponse response = request.GetResponse();
                     using StreamReader stream = new StreamReader(response.GetResponseStream(), System.Text.Encoding.UTF8);
-                    StringBuilder sb = new StringBuilder();
                     while (!stream.EndOfStream)
                     {
                         result.Append(stream.ReadLine());
