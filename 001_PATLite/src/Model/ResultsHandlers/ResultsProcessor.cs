@@ -108,17 +108,17 @@ namespace PATLite.Model.ResultsHandlers
                         _regularDataRows[_regularDataRows.Count - 1].Add(tempP);
                         if (columns.Length == 2)
                         {
-                            byte sumaXORR = 0;
-                            byte sumaXORP = 0;
+                            byte sumaKontrolnaR = 0;
+                            byte sumaKontrolnaP = 0;
 
                             tempP = columns[1];
                             tempP = tempP.Replace("\n", "");
                             tempP = tempP.Replace("\r", "");
                             // CR and LF are stripped because the checksum field carries the line
                             // end. On invalid hex, TryParse leaves the value 0.
-                            Byte.TryParse(tempP, NumberStyles.HexNumber, null, out sumaXORR);
+                            Byte.TryParse(tempP, NumberStyles.HexNumber, null, out sumaKontrolnaR);
                             sumR += Convert.ToByte('$');
-                            if (sumR != sumaXORR)
+                            if (sumR != sumaKontrolnaR)
                             {
                                 Logger.LogError("PARSER:Błędna suma kontrolna danych!");
                                 return -1;
@@ -151,9 +151,9 @@ namespace PATLite.Model.ResultsHandlers
                                     tempP = tempP.Replace("\n", "");
                                     tempP = tempP.Replace("\r", "");
 
-                                    Byte.TryParse(tempP, NumberStyles.HexNumber, null, out sumaXORP);
+                                    Byte.TryParse(tempP, NumberStyles.HexNumber, null, out sumaKontrolnaP);
                                     sumP += Convert.ToByte('$');
-                                    if (sumP != sumaXORP)
+                                    if (sumP != sumaKontrolnaP)
                                     {
                                         Logger.LogError("PARSER:Błędna suma kontrolna danych mocy!");
                                         return -1;
