@@ -693,27 +693,27 @@ namespace PATLite.Model.ResultsHandlers
                         if (reasonForTNotMeasured == true)
                         {
                             //wyjasnienie niewykonania pomiarow TF:
-                            int packet2;
-                            int.TryParse(_badanieTransformatora, NumberStyles.HexNumber, null, out packet2);
+                            int transformerPacket;
+                            int.TryParse(_badanieTransformatora, NumberStyles.HexNumber, null, out transformerPacket);
                             // Each flag is written as "True" when its bit is clear. The bits are
                             // taken in the order 0, 2, 1, 3, 4. Example: transformer pair "05"
                             // (binary 101) gives SZBZ False, OIEUBZ False, SIBZ True, SPWOGBZ True
                             // and IKOWPOT True.
-                            AddResult(doc, set, "POM_WO_SZBZ", ((packet2 & Convert.ToInt32("00000001", 2)) <= 0).ToString());
-                            AddResult(doc, set, "POM_WO_OIEUBZ", ((packet2 & Convert.ToInt32("00000100", 2)) <= 0).ToString());
-                            AddResult(doc, set, "POM_WO_SIBZ", ((packet2 & Convert.ToInt32("00000010", 2)) <= 0).ToString());
-                            AddResult(doc, set, "POM_WO_SPWOGBZ", ((packet2 & Convert.ToInt32("00001000", 2)) <= 0).ToString());
-                            AddResult(doc, set, "POM_WO_IKOWPOT", ((packet2 & Convert.ToInt32("00010000", 2)) <= 0).ToString());
+                            AddResult(doc, set, "POM_WO_SZBZ", ((transformerPacket & Convert.ToInt32("00000001", 2)) <= 0).ToString());
+                            AddResult(doc, set, "POM_WO_OIEUBZ", ((transformerPacket & Convert.ToInt32("00000100", 2)) <= 0).ToString());
+                            AddResult(doc, set, "POM_WO_SIBZ", ((transformerPacket & Convert.ToInt32("00000010", 2)) <= 0).ToString());
+                            AddResult(doc, set, "POM_WO_SPWOGBZ", ((transformerPacket & Convert.ToInt32("00001000", 2)) <= 0).ToString());
+                            AddResult(doc, set, "POM_WO_IKOWPOT", ((transformerPacket & Convert.ToInt32("00010000", 2)) <= 0).ToString());
 
                             if (_measurementOptions != null)
                             {
-                                int packet3;
-                                int.TryParse(_measurementOptions, NumberStyles.HexNumber, null, out packet3);
+                                int optionsPacket;
+                                int.TryParse(_measurementOptions, NumberStyles.HexNumber, null, out optionsPacket);
                                 // The TFUP flag depends on bit 6 (0x40) of the options pair, and
                                 // its value on bit 7 of the transformer pair.
-                                if ((packet3 & Convert.ToInt32("1000000", 2)) > 0)
+                                if ((optionsPacket & Convert.ToInt32("1000000", 2)) > 0)
                                 {
-                                    AddResult(doc, set, "POM_TF_TFUP", ((packet2 & Convert.ToInt32("10000000", 2)) <= 0).ToString());
+                                    AddResult(doc, set, "POM_TF_TFUP", ((transformerPacket & Convert.ToInt32("10000000", 2)) <= 0).ToString());
                                 }
                             }
                         }
@@ -733,11 +733,11 @@ namespace PATLite.Model.ResultsHandlers
                     //sprawdzenie nie wykonania tf_tufp
                     if (_badanieKomparatora != null)
                     {
-                        int packet4;
-                        int.TryParse(_badanieKomparatora, NumberStyles.HexNumber, null, out packet4);
+                        int comparatorPacket;
+                        int.TryParse(_badanieKomparatora, NumberStyles.HexNumber, null, out comparatorPacket);
                         // The result is "True" when bit 7 of the comparator pair is clear. The
                         // else branch writes nothing because of the empty value.
-                        AddResult(doc, set, "POM_TF_TUZWP", ((packet4 & Convert.ToInt32("10000000", 2)) <= 0).ToString());
+                        AddResult(doc, set, "POM_TF_TUZWP", ((comparatorPacket & Convert.ToInt32("10000000", 2)) <= 0).ToString());
                     }
                     else
                     {
@@ -1253,12 +1253,12 @@ namespace PATLite.Model.ResultsHandlers
                     //klasa ochronnosci
                     if (_protectionClassString1 != null)
                     {
-                        int packet6;
-                        int.TryParse(_protectionClassString1, NumberStyles.HexNumber, null, out packet6);
+                        int protectionClassPacket;
+                        int.TryParse(_protectionClassString1, NumberStyles.HexNumber, null, out protectionClassPacket);
                         // Only the low two bits give the class: 01 is I, 00 is II, 10 is III, and
                         // 11 falls back to I. Example: "02" is binary 10, giving III.
-                        packet6 = packet6 & Convert.ToInt32("00000011", 2);
-                        _protectionClassString1 = Convert.ToString(packet6, 2);
+                        protectionClassPacket = protectionClassPacket & Convert.ToInt32("00000011", 2);
+                        _protectionClassString1 = Convert.ToString(protectionClassPacket, 2);
                         switch (_protectionClassString1)
                         {
                             case "1":
