@@ -694,7 +694,7 @@ namespace PATLite.Model.MeterConnection
         }
         
 
-        private bool AreSerialPortsConnected()
+        private bool AreNoSerialPortsConnected()
         {
             string[] ports = SerialPort.GetPortNames();
 
