@@ -120,11 +120,11 @@ namespace PATLite.Model.ResultsHandlers
         public string EncodeExaminedRecords()
         {
             String result = string.Empty;
-            foreach (var records in _examinedRecords)
+            foreach (var record in _examinedRecords)
             {
                 // Any status other than Positive is written as "False".
-                var pass = (records.Evaluation == PrintDocument.EvaluationHandler.ResultTypes.Positive) ? "True" : "False";
-                var temp = records.Description
+                var pass = (record.Evaluation == PrintDocument.EvaluationHandler.ResultTypes.Positive) ? "True" : "False";
+                var temp = record.Description
                            + Convert.ToChar(2)
                            + pass
                            + Convert.ToChar(1);
