@@ -620,23 +620,23 @@ namespace reg
                 // Backspace, Left, Right, Home and End. Any key with Shift, Ctrl or Alt held is
                 // swallowed, and so is Delete.
                 if (((e.KeyCode < Keys.A ||
-                    (Keys)e.KeyCode  > Keys.Z ||
-                    (Keys)e.KeyCode  == Keys.O) &&
-                (((Keys)e.KeyData < Keys.NumPad0 ||
-                (Keys)e.KeyCode > Keys.NumPad9) &&
-                ((Keys)e.KeyCode < Keys.D0 ||
-                (Keys)e.KeyCode > Keys.D9)) &&
-                ((Keys)e.KeyCode != Keys.Back &&
-                (Keys)e.KeyCode != Keys.Left &&
-                (Keys)e.KeyCode != Keys.Right &&
-                (Keys)e.KeyCode != Keys.Home &&
-                (Keys)e.KeyCode != Keys.End)) || e.Shift || e.Control || e.Alt)
+                    e.KeyCode > Keys.Z ||
+                    e.KeyCode == Keys.O) &&
+                ((e.KeyData < Keys.NumPad0 ||
+                e.KeyCode > Keys.NumPad9) &&
+                (e.KeyCode < Keys.D0 ||
+                e.KeyCode > Keys.D9)) &&
+                (e.KeyCode != Keys.Back &&
+                e.KeyCode != Keys.Left &&
+                e.KeyCode != Keys.Right &&
+                e.KeyCode != Keys.Home &&
+                e.KeyCode != Keys.End)) || e.Shift || e.Control || e.Alt)
                 {
                     e.SuppressKeyPress = true;
                     return;
                 }
                 int poz = tb.SelectionStart;
-                if ((Keys)e.KeyCode == Keys.Back)
+                if (e.KeyCode == Keys.Back)
                 {
                     if (tb.SelectionLength > 0)
                     {
