@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Windows.Forms;
 
 namespace reg
@@ -138,10 +137,10 @@ namespace reg
                 // nie trzeba tego wykonywac, a jednak klasa ta sama...
                 // moze to jakas konsekwencja buga na innej stronie niz ta ?
 
-                ((Component)radioButton1).Dispose();
-                ((Component)radioButton2).Dispose();
-                ((Component)ribbonButtonNext).Dispose();
-                ((Component)ribbonButtonLoad).Dispose();
+                radioButton1.Dispose();
+                radioButton2.Dispose();
+                ribbonButtonNext.Dispose();
+                ribbonButtonLoad.Dispose();
                 ribbonButtonNext = null;
                 ribbonButtonLoad = null;
             }
@@ -219,9 +218,9 @@ namespace reg
             if (checkBox1.Checked == false &&
                 radioButton1.Checked == false && radioButton2.Checked == false)
             {
-                ((Component)ribbonButtonNext).Dispose();
+                ribbonButtonNext.Dispose();
                 ribbonButtonNext = null;
-                ((Component)ribbonButtonLoad).Dispose();
+                ribbonButtonLoad.Dispose();
                 ribbonButtonLoad = null;
             }
         }
@@ -239,9 +238,9 @@ namespace reg
             if (checkBox1.Checked == false &&
                 radioButton1.Checked == false && radioButton2.Checked == false)
             {
-                ((Component)ribbonButtonNext).Dispose();
+                ribbonButtonNext.Dispose();
                 ribbonButtonNext = null;
-                ((Component)ribbonButtonLoad).Dispose();
+                ribbonButtonLoad.Dispose();
                 ribbonButtonLoad = null;
             }
         }
