@@ -52,7 +52,7 @@ namespace reg.FunkcjeWewnetrzne
                             {
                             // If the clipboard text cannot be read, obj stays empty and
                             // subscribers still receive an empty string.
-                            obj = (string) iData.GetData(DataFormats.Text).ToString();
+                            obj = iData.GetData(DataFormats.Text).ToString();
                             }
                         catch
                             {
