@@ -47,27 +47,27 @@ namespace reg.FunkcjeWewnetrzne
                     IDataObject iData = Clipboard.GetDataObject();
                     if (iData.GetDataPresent(DataFormats.Text)) 
                         {
-                        string obj="";
+                        string tekst="";
                         try
                             {
-                            // If the clipboard text cannot be read, obj stays empty and
+                            // If the clipboard text cannot be read, tekst stays empty and
                             // subscribers still receive an empty string.
-                            obj = iData.GetData(DataFormats.Text).ToString();
+                            tekst = iData.GetData(DataFormats.Text).ToString();
                             }
                         catch
                             {
                             }
                         // Dashes are removed before the length cap, so "ABCD-EFGH" arrives as
                         // "ABCDEFGH" and separators do not count toward the 32 characters.
-                        obj=obj.Replace("-","");
-                        obj=obj.Trim();
+                        tekst=tekst.Replace("-","");
+                        tekst=tekst.Trim();
                         // A longer paste keeps only its first 32 characters, for example 40
                         // characters become the first 32.
-                        if (obj.Length>32)
+                        if (tekst.Length>32)
                             {
-                            obj=obj.Substring(0,32);
+                            tekst=tekst.Substring(0,32);
                             }
-                        this.handler(this,obj);
+                        this.handler(this,tekst);
                         
                         
                         // Returning here skips base.WndProc, so the text box itself never receives
