@@ -711,9 +711,7 @@ namespace PATLite.Model.MeterConnection
         private string[] GetSerialPorts()
         {
 
-            string[] ports = SerialPort.GetPortNames();
-
-            return ports;
+            return SerialPort.GetPortNames();
         }
 
         /// <summary>

@@ -124,11 +124,10 @@ namespace PATLite.Model.ResultsHandlers
             {
                 // Any status other than Positive is written as "False".
                 var pass = (record.Evaluation == PrintDocument.EvaluationHandler.ResultTypes.Positive) ? "True" : "False";
-                var temp = record.Description
+                result += record.Description
                            + Convert.ToChar(2)
                            + pass
                            + Convert.ToChar(1);
-                result += temp;
             }
 
             return result;

@@ -65,8 +65,7 @@ namespace PATLite.Resources.ExternalHandlers
         internal string WczytajJezyk()
         {
             // "??" comes back when the Lang key is missing from the Lang section.
-            string str = this.langfile.ReadString("Lang", "Lang", "??");
-            return str;
+            return this.langfile.ReadString("Lang", "Lang", "??");
         }
     }
 }
